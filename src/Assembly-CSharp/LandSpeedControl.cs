@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LandSpeedControl : MonoBehaviour {
+
+    public int position = -1;
+}
