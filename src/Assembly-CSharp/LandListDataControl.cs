@@ -9,7 +9,7 @@ public class LandListDataControl
 
     private bool isShowGuide = false;
     private int wormRate = 0;
-    private int safetyFtuitNum = 0;
+    private int safetyFruitNum = 0;
     private int videoAdRate = 0;
     private int mStopConfigNum = 0;
     private int mCurrentWormNum = 0;
@@ -36,7 +36,7 @@ public class LandListDataControl
             videoAdRate = landListEntity.videoRate;
             mStopConfigNum = landListEntity.stopConfigNum;
             mCurrentWormNum = landListEntity.currentWormNum;
-            safetyFtuitNum = landListEntity.configNum;
+            safetyFruitNum = landListEntity.configNum;
             mTimeRate = landListEntity.timeRate;
             Debug.Log("初始化");
             int fruitAllNum = 0;
@@ -68,13 +68,13 @@ public class LandListDataControl
     }
 
     //获取第position块地的数据
-    public LandEntity getLandData(int postion)
+    public LandEntity getLandData(int position)
     {
-        if (landDataList[postion] == null)
+        if (landDataList[position] == null)
         {
             saveLandListJson(landListJson);
         }
-        return landDataList[postion];
+        return landDataList[position];
     }
 
     //获取云彩生长速度
@@ -110,7 +110,7 @@ public class LandListDataControl
     {
         bool isWorm = false;//是否生虫
         Debug.Log("CoinNumControl.GetIns().getMyAllFruit" + CoinNumControl.GetIns().getMyAllFruit);
-        if (CoinNumControl.GetIns().getMyAllFruit >= safetyFtuitNum)
+        if (CoinNumControl.GetIns().getMyAllFruit >= safetyFruitNum)
         {//如果当前持有空白果实总数 大于安全果实数量时才有几率生虫
             isWorm = IsCreatRedPack(wormRate);
         }

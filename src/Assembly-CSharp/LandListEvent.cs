@@ -92,10 +92,10 @@ public class LandListEvent : MonoBehaviour
     }
 
     public void lookAdVideoUnLockLandSuccess() {
-        StartCoroutine(sycnUI());
+        StartCoroutine(syncUI());
     }
 
-    IEnumerator sycnUI()
+    IEnumerator syncUI()
     {
         yield return null; //yield return null，下次执行代码在一帧后执行，yield 在这里充当了一帧的作用
         transform.root.BroadcastMessage("setUnLockLand", SendMessageOptions.DontRequireReceiver);
