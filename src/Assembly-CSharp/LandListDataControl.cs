@@ -112,7 +112,7 @@ public class LandListDataControl
         Debug.Log("CoinNumControl.GetIns().getMyAllFruit" + CoinNumControl.GetIns().getMyAllFruit);
         if (CoinNumControl.GetIns().getMyAllFruit >= safetyFruitNum)
         {//如果当前持有空白果实总数 大于安全果实数量时才有几率生虫
-            isWorm = IsCreatRedPack(wormRate);
+            isWorm = IsHitProbability(wormRate);
         }
         if (isWorm) {
             //生虫了 超过配置数量后计算消灭虫子是否需要带广告
@@ -130,7 +130,7 @@ public class LandListDataControl
     /// </summary>
     /// <param name="probabilityNum">概率值：100确定会生成虫  0：不会生成虫</param>
     /// <returns></returns>
-    private bool IsCreatRedPack(int probabilityNum)
+    private bool IsHitProbability(int probabilityNum)
     {
         int num = probabilityNum / 5;
         bool[] boolRandom = new bool[20];
@@ -144,7 +144,7 @@ public class LandListDataControl
     //设置消灭虫子是否看视频广告
     public void saveKillWormIsShowAd(int position)
     {
-        if (IsCreatRedPack(videoAdRate))
+        if (IsHitProbability(videoAdRate))
         {
             PlayerPrefs.SetInt("IS_AD_KILL_WORM" + position, 0);
         }
