@@ -29,6 +29,6 @@ public class LandPuzzleAnimation : MonoBehaviour
         Debug.Log("碎片放大完成2");
         img.transform.DOKill(true);
         transform.localPosition = new Vector3(0, 0, 0);
-        transform.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }

@@ -19,7 +19,7 @@ public class LandUnLockControl : MonoBehaviour {
 
     void Start()
     {
-        CoinNumControl.GetIns().OnVariableChange += new CoinNumControl.OnCoinNumChangeDelegate(coinChange);
+        CoinNumControl.GetIns().OnVariableChange += coinChange;
         if (position != -1) {
             if (mLandData.getMyLandEntity.targetVideoNum > 0)
             {
