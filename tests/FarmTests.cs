@@ -27,7 +27,7 @@ public class FarmTests
     DialogControl dialog => scene.dialog.GetComponent<DialogControl>();
 
     [Fact]
-    public void Job1_LoadsTheLandList()
+    public void LoadsTheLandList()
     {
         start(lands);
         LandListDataControl data = LandListDataControl.GetIns();
@@ -48,7 +48,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job2_ShowsOnePanelForEachStatus()
+    public void ShowsOnePanelForEachStatus()
     {
         start(lands);
         string[] panels = { "LockLandUnPlant", "WaitLockLand", "LockLandUnPlant", "LockLandPlantReward", "LockLandPlant", "UnLockLand" };
@@ -59,7 +59,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job3_UnlocksWithCoins()
+    public void UnlocksWithCoins()
     {
         start(lands);
         coins = 25;
@@ -73,7 +73,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job4_UnlocksAfterTheAdOnTheNextFrame()
+    public void UnlocksAfterTheAdOnTheNextFrame()
     {
         start(null);
         coins = 15;
@@ -89,7 +89,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job4_UnlocksInTheCatchWhenTheActivityThrows()
+    public void UnlocksInTheCatchWhenTheActivityThrows()
     {
         start(null);
         coins = 15;
@@ -100,7 +100,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job5_PlantsWithTheGrowListCountdown()
+    public void PlantsWithTheGrowListCountdown()
     {
         start(lands);
         coins = 20;
@@ -116,7 +116,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job6_GrowsUntilRipe()
+    public void GrowsUntilRipe()
     {
         start(lands);
         Engine.Run(1);
@@ -129,7 +129,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job7_HarvestsARipeLand()
+    public void HarvestsARipeLand()
     {
         start(lands);
         at<LandRewardControl>(3).onClickRewardFruit();
@@ -143,7 +143,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job8_WormsPastTheStopNumberAskForAnAd()
+    public void WormsPastTheStopNumberAskForAnAd()
     {
         start(lands);
         coins = 20;
@@ -159,7 +159,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job9_SyncsTheAccelerator()
+    public void SyncsTheAccelerator()
     {
         start(lands);
         GameObject.Find("Form_land").GetComponent<LandListEvent>().updateLandList(-2, 4, 0);
@@ -167,7 +167,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job10_GuidesANewUserToTheRedPack()
+    public void GuidesANewUserToTheRedPack()
     {
         start(lands);
         Assert.True(guide.step1.activeSelf);
@@ -191,7 +191,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job11_ShowsCoinsAndUnlockTips()
+    public void ShowsCoinsAndUnlockTips()
     {
         start(lands);
         coins = 25;
@@ -203,7 +203,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job12_TapsPlayTheSoundAndRecordTheLand()
+    public void TapsPlayTheSoundAndRecordTheLand()
     {
         start(lands);
         at<LandRewardControl>(3).onClickRewardFruit();
@@ -218,7 +218,7 @@ public class FarmTests
     }
 
     [Fact]
-    public void Job13_TurnsTheWindmillAndFliesThePuzzlePiece()
+    public void TurnsTheWindmillAndFliesThePuzzlePiece()
     {
         start(lands);
         Engine.Run(10.1f);
